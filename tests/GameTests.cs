@@ -116,6 +116,8 @@ public class GameTests : IDisposable
 	public void TypingColoursLettersFillsTheBarsAndCountsWordsAndWrongLetters()
 	{
 		Launch();
+		// Left over from a round that was quit on the results screen.
+		PlayerPrefs.SetInt("Wordsi", 3);
 		Start();
 		var generator = scene.english.generator;
 		var word = new string(generator.letters);

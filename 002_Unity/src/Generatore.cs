@@ -142,10 +142,10 @@ public class Generatore : MonoBehaviour
 		dpb.fillAmount = 0f;
 		lll = 0;
 		NowTest = 0;
-		// Per-round letter counters are zeroed at the start of every round; "Wordsi" is not reset
-		// here and keeps accumulating.
+		// Per-round letter and word counters are zeroed at the start of every round.
 		PlayerPrefs.SetInt ("Rightli", 0);
 		PlayerPrefs.SetInt ("Wrongli", 0);
+		PlayerPrefs.SetInt ("Wordsi", 0);
 		PlayerPrefs.Save ();
 
 		// "TL" picks the language: 0 for English words and labels, 1 for Russian. Any other value
