@@ -125,7 +125,7 @@ public class GameTests : IDisposable
 		Type("#");
 		Assert.Equal(0, PlayerPrefs.GetInt("Wrongli"));
 		Type(word.Substring(0, 1));
-		Assert.StartsWith("<COLOR=#FF0079FF>" + char.ToUpper(word[0]) + "</COLOR>", generator.word1.text);
+		Assert.StartsWith("<color=#FF0079FF>" + char.ToUpper(word[0]) + "</color>", generator.word1.text);
 		Assert.Equal(1f / word.Length, generator.upb.fillAmount, 4);
 		Assert.Equal(1f / word.Length, generator.dpb.fillAmount, 4);
 		Type("#");

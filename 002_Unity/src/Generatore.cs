@@ -220,8 +220,8 @@ public class Generatore : MonoBehaviour
 			if(i == 0)
 			{
 				// Only the first letter is uppercased, matching the capitalised display; the
-				// colour tag is uppercased too, which leaves the hex value unchanged.
-				word1.text = word1.text + ("<color=#FF0079FF>" + letters[i] + "</color>").ToUpper();
+				// colour tag stays lowercase so it is still read as a tag.
+				word1.text = word1.text + ("<color=#FF0079FF>" + char.ToUpper(letters[i]) + "</color>");
 			}
 			else
 			{
