@@ -291,6 +291,15 @@ public class GameTests : IDisposable
 		scene.AddMusic();
 		Engine.Step(0.02f);
 		Assert.Equal(new[] { music }, GameObject.FindGameObjectsWithTag("GameMusic"));
+		// Off at the launch, then turned on.
+		PlayerPrefs.SetInt("Music", 1);
+		PlayerPrefs.Save();
+		Launch();
+		source = GameObject.FindGameObjectsWithTag("GameMusic").Single().GetComponent<AudioSource>();
+		Assert.False(source.isPlaying);
+		PlayerPrefs.SetInt("Music", 0);
+		Engine.Step(0.02f);
+		Assert.True(source.isPlaying);
 	}
 
 	[Fact]

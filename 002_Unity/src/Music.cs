@@ -8,14 +8,13 @@ public class Music : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		var  source = this.GetComponent<AudioSource>();
+		// The integer overload excludes the upper bound, so sss is 0 to 5 and songs needs at
+		// least six clips. A clip is picked with music off too, so turning it on has one to play.
+		sss = Random.Range(0,6);
+		source.clip = songs[sss];
 		if (PlayerPrefs.GetInt ("Music") == 0){
 
 			mmm = true;
-
-			// The integer overload excludes the upper bound, so sss is 0 to 5 and songs needs at
-			// least six clips.
-			sss = Random.Range(0,6);
-			source.clip = songs[sss];
 
 
 		}
@@ -27,14 +26,15 @@ public class Music : MonoBehaviour {
 
 		musicObject = GameObject.FindGameObjectsWithTag ("GameMusic");
 		if (musicObject.Length == 1) {
-			if (mmm) {
-				GetComponent<AudioSource> ().Play ();
+			// With music off the track is started paused, so that Update's UnPause can resume it.
+			GetComponent<AudioSource> ().Play ();
+			if (!mmm) {
+				GetComponent<AudioSource> ().Pause ();
 			}
 		} 
 		else {
-			// Only the first tagged object found is kept; every later one is destroyed.
-			for (var i = 1; i<musicObject.Length; i++)
-				Destroy(musicObject[i]);
+			// The object kept from an earlier load plays on; this newer one removes itself.
+			Destroy(gameObject);
 		}
 	}
 
