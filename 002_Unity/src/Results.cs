@@ -402,9 +402,9 @@ public class Results : MonoBehaviour {
 				wordsR.text = wordsi + " Слов".ToString ();
 			}
 
-			// From 60 up, every count shares this one form.
+			// From 60 up, the form follows the same rule on the last digits.
 			if (wordsi >= 60) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + (wordsi % 10 == 1 && wordsi % 100 != 11 ? " Слово" : wordsi % 10 >= 2 && wordsi % 10 <= 4 && (wordsi % 100 < 12 || wordsi % 100 > 14) ? " Слова" : " Слов").ToString ();
 			}
 
 
