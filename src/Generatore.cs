@@ -152,7 +152,7 @@ public class Generatore : MonoBehaviour
 		// leaves the previous words and timer text in place.
 		if (PlayerPrefs.GetInt ("TL") == 0) 
 		{
-			timer.text = ("Time: " + 60 + " Seconds").ToString();
+			timer.text = "Time: " + 60 + " Seconds";
 			randomResult1 = myDataStrings2[UnityEngine.Random.Range(0, myDataStrings2.Length)];
 			randomResult2 = myDataStrings2[UnityEngine.Random.Range(0, myDataStrings2.Length)];
 			randomResult3 = myDataStrings2[UnityEngine.Random.Range(0, myDataStrings2.Length)];
@@ -163,7 +163,7 @@ public class Generatore : MonoBehaviour
 
 		if (PlayerPrefs.GetInt ("TL") == 1) 
 		{
-			timer.text = ("Осталось: " + 60 + " Секунд").ToString();
+			timer.text = "Осталось: " + 60 + " Секунд";
 			randomResult1 = myDataStrings[UnityEngine.Random.Range(0, myDataStrings.Length)];
 			randomResult2 = myDataStrings[UnityEngine.Random.Range(0, myDataStrings.Length)];
 			randomResult3 = myDataStrings[UnityEngine.Random.Range(0, myDataStrings.Length)];
@@ -312,11 +312,11 @@ public class Generatore : MonoBehaviour
 			if(PlayerPrefs.GetInt ("TL") == 0)
 			{
 				if (lefti != 1) {
-					timer.text = ("Time: " + lefti + " Seconds").ToString ();
+					timer.text = "Time: " + lefti + " Seconds";
 				}
 				
 				if (lefti == 1) {
-					timer.text = ("Time: " + lefti + " Second").ToString ();
+					timer.text = "Time: " + lefti + " Second";
 				}
 			}
 
@@ -426,12 +426,12 @@ public class Generatore : MonoBehaviour
 		// Assumes a non-empty word; an empty string would make randomResult1[0] throw. All list
 		// entries are non-empty.
 		randomResult1 = char.ToUpper(randomResult1[0]) + randomResult1.Substring(1);
-		word1.text = randomResult1.ToString ();
+		word1.text = randomResult1;
 		
 		randomResult2 = char.ToUpper(randomResult2[0]) + randomResult2.Substring(1);
-		word2.text = randomResult2.ToString ();
+		word2.text = randomResult2;
 
 		randomResult3 = char.ToUpper(randomResult3[0]) + randomResult3.Substring(1);
-		word3.text = randomResult3.ToString ();
+		word3.text = randomResult3;
 	}
 }

@@ -128,289 +128,289 @@ public class Results : MonoBehaviour {
 		// value leaves both sets unchanged.
 		if (PlayerPrefs.GetInt ("TL") == 0) {
 
-			YouCanE.text = PlayerPrefs.GetString ("YouCanEng").ToString ();
+			YouCanE.text = PlayerPrefs.GetString ("YouCanEng");
 
-			rightlE.text = rightli + " ≈ " + perRi + " %".ToString ();
-			wronglE.text = wrongli + " ≈ " + perWi + " %".ToString ();
+			rightlE.text = rightli + " ≈ " + perRi + " %";
+			wronglE.text = wrongli + " ≈ " + perWi + " %";
 
 			// Both 0 and 1 use the singular.
 			if (wordsi < 2) {
-				wordsE.text = wordsi + " Word".ToString ();
+				wordsE.text = wordsi + " Word";
 			}
 
 			if (wordsi > 1) {
-				wordsE.text = wordsi + " Words".ToString ();
+				wordsE.text = wordsi + " Words";
 			}
 
-			timeE.text = timei + " Seconds".ToString ();
-			temppE.text = temppRound + " Letters".ToString ();
-			scoreE.text = scorei + " Score".ToString ();
+			timeE.text = timei + " Seconds";
+			temppE.text = temppRound + " Letters";
+			scoreE.text = scorei + " Score";
 
 		}
 
 		if (PlayerPrefs.GetInt ("TL") == 1) {
 
-			YouCanR.text = PlayerPrefs.GetString ("YouCanRu").ToString ();
+			YouCanR.text = PlayerPrefs.GetString ("YouCanRu");
 
-			rightlR.text = rightli + " ≈ " + perRi + " %".ToString ();
-			wronglR.text = wrongli + " ≈ " + perWi + " %".ToString ();
+			rightlR.text = rightli + " ≈ " + perRi + " %";
+			wronglR.text = wrongli + " ≈ " + perWi + " %";
 
 			// Russian forms follow the last digits. A count ending in 1 (but not 11) takes
 			// "Слово", and one ending in 2–4 (but not 12–14) takes "Слова". Everything else takes
 			// "Слов". Counts 0–59 are matched one by one.
 			if (wordsi == 0) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 1) {
-				wordsR.text = wordsi + " Слово".ToString ();
+				wordsR.text = wordsi + " Слово";
 			}
 
 			if (wordsi == 2) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 
 			if (wordsi == 3) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 4) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 5) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 
 			if (wordsi == 6) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 7) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 8) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 9) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 10) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 11) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 12) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 13) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 14) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 15) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 16) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 17) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 18) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 19) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 20) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 
 			if (wordsi == 21) {
-				wordsR.text = wordsi + " Слово".ToString ();
+				wordsR.text = wordsi + " Слово";
 				}
 
 			if (wordsi == 22) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 			
 			if (wordsi == 23) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 24) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 25) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 26) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 27) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 28) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 29) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 30) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 31) {
-				wordsR.text = wordsi + " Слово".ToString ();
+				wordsR.text = wordsi + " Слово";
 			}
 
 			if (wordsi == 32) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 33) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 34) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 35) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 36) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 37) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 38) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 39) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 40) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 41) {
-				wordsR.text = wordsi + " Слово".ToString ();
+				wordsR.text = wordsi + " Слово";
 			}
 
 			if (wordsi == 42) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 43) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 44) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 45) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 46) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 47) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 48) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 49) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 50) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 
 			if (wordsi == 51) {
-				wordsR.text = wordsi + " Слово".ToString ();
+				wordsR.text = wordsi + " Слово";
 			}
 
 			if (wordsi == 52) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 53) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 54) {
-				wordsR.text = wordsi + " Слова".ToString ();
+				wordsR.text = wordsi + " Слова";
 			}
 
 			if (wordsi == 55) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 56) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 57) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 58) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			if (wordsi == 59) {
-				wordsR.text = wordsi + " Слов".ToString ();
+				wordsR.text = wordsi + " Слов";
 			}
 
 			// From 60 up, the form follows the same rule on the last digits.
 			if (wordsi >= 60) {
-				wordsR.text = wordsi + (wordsi % 10 == 1 && wordsi % 100 != 11 ? " Слово" : wordsi % 10 >= 2 && wordsi % 10 <= 4 && (wordsi % 100 < 12 || wordsi % 100 > 14) ? " Слова" : " Слов").ToString ();
+				wordsR.text = wordsi + (wordsi % 10 == 1 && wordsi % 100 != 11 ? " Слово" : wordsi % 10 >= 2 && wordsi % 10 <= 4 && (wordsi % 100 < 12 || wordsi % 100 > 14) ? " Слова" : " Слов");
 			}
 
 
-			timeR.text = timei + " Секунд".ToString ();
-			temppR.text = temppRound + " Букв".ToString();
-			scoreR.text = scorei + " Очков".ToString();
+			timeR.text = timei + " Секунд";
+			temppR.text = temppRound + " Букв";
+			scoreR.text = scorei + " Очков";
 
 		}
 

@@ -11,7 +11,7 @@ namespace AppodealAds.Unity
 	{
 		internal static IAppodealAdsClient GetAppodealAdsClient()
 		{
-			return (IAppodealAdsClient) (new AndroidAppodealClient());
+			return new AndroidAppodealClient();
 		}
 	}
 }
