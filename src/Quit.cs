@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class Quit : MonoBehaviour
 {
-	public Quit()
-	{
-	}
-	
 	public virtual  void Update()
 	{
 		if (Input.GetKey(KeyCode.Escape))
@@ -15,9 +11,5 @@ public class Quit : MonoBehaviour
 			// Has no effect in the Editor; only built players exit.
 			Application.Quit();
 		}
-	}
-	
-	public virtual  void Main()
-	{
 	}
 }
