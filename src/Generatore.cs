@@ -33,7 +33,7 @@ public class Generatore : MonoBehaviour
 
 	public InputField inn;
 
-	private string[] myDataStrings = {"мама", "папа", "машина", "мышка", "флаг", "стол", "корова", "шашка", "пирог", "платок", 
+	private string[] russianWords = {"мама", "папа", "машина", "мышка", "флаг", "стол", "корова", "шашка", "пирог", "платок", 
 		"абзац", "абонент", "абордаж", "абрикос", "абсолют", "абсурд", "авангард", "аванс", "авария", "август", "авиатор", "автобус", "автограф", "автопарк", "авторитет", "адвокат", "адрес", "азимут", "акация", "актёр", "акционер", "альянс", "алюминий", "аналог", "ангина", "анкета", "аноним", "анонс", "ансамбль", "антифриз", "антоним", "аптека", "араб", "арбалет", "арест", "арка", "аркада", "арсенал", "архив", "аспект", "аспирант", "астролог", "асфальт", "атака", "атом", "аура", "афоризм", "багажник", "бадминтон", "база", "базальт", "базар", "базука", "баклан", "балерина", "балет", "балкон", "баллада", "бамбук", "бампер", "банан", "банкомат", "баня", "баобаб", "баркас", "бармен", "барон", "баррикада", "барс", "барсук", "бархат", "барьер", "баскетбол", "басня", "бассейн", "баталия", "батон", "батут", "башня", "бег", "бегемот", "беглец", "бегун", "беженец", "бездна", "бездушие", "бей", "бейсбол", "бекон", "белка", "беляш", "бензин", "берег", "беркут", "беседка", "бета", "бетон", "биатлон", "бизнес", "билет", "бильярд", "бинокль", "бинт", "биограф", "биолог", "биржа", "бирка", "битва", "бицепс", "бланк", "близнец", "блик", "блин", "блокнот", "блокпост", "блузка", "блюдо", "бобр", "боец", "бойкот", "бойлер", "бойница", "бойня", "бокал", "болезнь", "болото", "болт", "боль", "бомба", "борода", "борщ", "борьба", "босс", "боцман", "боярин", "браслет", "брат", "братан", "бронза", "брус",
 		"валун", "вальс", "валюта", "вандал", "ванна", "варвар", "варенье", "вариант", "вата", "вафля", "вахтёр", "ввод", "вдох", "ведро", "веер", "век", "вектор", "великан", "величие", "вельможа", "веник", "вера", "веранда", "вердикт", "веретено", "версия", "верстак", "верфь", "верёвка", "вес", "весть", "взор", "визг", "вино", "виртуоз", "вирус", "витамин", "вода", "вожак", "война", "войско", 
 		"газета", "газировка", "газон", "гайка", "галоша", "галстук", "гангстер", "гандбол", "гараж", "гарант", "гардероб", "гарем", "гвардеец", "гвардия", "гвоздь", "гелий", "гель", "ген", "генетик", "геолог", "геология", "гепард", "герб", "гимн", "год", "горох", "гость", "градиент", "градус",
@@ -67,7 +67,7 @@ public class Generatore : MonoBehaviour
 		"ювелир", "юг", "юмор", "юморист", "юноша", "юрист", 
 		"яблоко", "яблоня", "якорь", "ярость", "яхта", "ящик", "ёлка", "ёмкость"};
 
-	private string[] myDataStrings2 = {
+	private string[] englishWords = {
 		"dog", "learn", "hurry", "and", "happen", "often", "silent", "although", "thirty", "book", "shit", 
 		"hardly", "was", "morning", "sister", "mountain", "kid", "strange", "ball", "street", "bring", "thin", "believe", "pain", "thin", "talk", "direction", 
 		"you", "mother", "fall", "drew", "kind", "finally", "ham", "coming", "among", "important", "each", "cause", "led", "his", 
@@ -153,9 +153,9 @@ public class Generatore : MonoBehaviour
 		if (PlayerPrefs.GetInt ("TL") == 0) 
 		{
 			timer.text = "Time: " + 60 + " Seconds";
-			randomResult1 = myDataStrings2[UnityEngine.Random.Range(0, myDataStrings2.Length)];
-			randomResult2 = myDataStrings2[UnityEngine.Random.Range(0, myDataStrings2.Length)];
-			randomResult3 = myDataStrings2[UnityEngine.Random.Range(0, myDataStrings2.Length)];
+			randomResult1 = englishWords[UnityEngine.Random.Range(0, englishWords.Length)];
+			randomResult2 = englishWords[UnityEngine.Random.Range(0, englishWords.Length)];
+			randomResult3 = englishWords[UnityEngine.Random.Range(0, englishWords.Length)];
 			// Hides the text field mirrored above the on-screen keyboard; OnGUI sets it again each
 			// frame.
 			TouchScreenKeyboard.hideInput = true;
@@ -164,9 +164,9 @@ public class Generatore : MonoBehaviour
 		if (PlayerPrefs.GetInt ("TL") == 1) 
 		{
 			timer.text = "Осталось: " + 60 + " Секунд";
-			randomResult1 = myDataStrings[UnityEngine.Random.Range(0, myDataStrings.Length)];
-			randomResult2 = myDataStrings[UnityEngine.Random.Range(0, myDataStrings.Length)];
-			randomResult3 = myDataStrings[UnityEngine.Random.Range(0, myDataStrings.Length)];
+			randomResult1 = russianWords[UnityEngine.Random.Range(0, russianWords.Length)];
+			randomResult2 = russianWords[UnityEngine.Random.Range(0, russianWords.Length)];
+			randomResult3 = russianWords[UnityEngine.Random.Range(0, russianWords.Length)];
 			TouchScreenKeyboard.hideInput = true;
 		}
 
@@ -386,11 +386,11 @@ public class Generatore : MonoBehaviour
 		// The new third word comes from the list for the current language, so switching "TL"
 		// mid-round mixes languages only in already queued words.
 		if (PlayerPrefs.GetInt ("TL") == 1) {
-			randomResult3 = myDataStrings [UnityEngine.Random.Range (0, myDataStrings.Length)];
+			randomResult3 = russianWords [UnityEngine.Random.Range (0, russianWords.Length)];
 		}
 
 		if (PlayerPrefs.GetInt ("TL") == 0) {
-			randomResult3 = myDataStrings2 [UnityEngine.Random.Range (0, myDataStrings2.Length)];
+			randomResult3 = englishWords [UnityEngine.Random.Range (0, englishWords.Length)];
 		}
 
 		NewWord();
