@@ -322,26 +322,26 @@ public class Generatore : MonoBehaviour
 
 			if(PlayerPrefs.GetInt ("TL") == 1)
 			{
-				string nn = string.Empty;
-				string ff = string.Empty;
+				string remainingWord = string.Empty;
+				string secondsWord = string.Empty;
 
 				// Russian numerals need three noun forms: 1, 21, 31… take "Секунда" and
 				// "Осталась", 2–4 and 22–24 etc. take "Секунды", the rest, including 11–14, take
 				// "Секунд". Only values up to 60 are listed, matching the timer range.
 				if (lefti == 1 || lefti == 21 || lefti == 31 || lefti == 41 || lefti == 51) {
-					nn = "Осталась: ";
-					ff = " Секунда";
+					remainingWord = "Осталась: ";
+					secondsWord = " Секунда";
 				} else {
-					nn = "Осталось: ";
+					remainingWord = "Осталось: ";
 
 					if (lefti == 2 || lefti == 3 || lefti == 4 || lefti == 22 || lefti == 23 || lefti == 24 || lefti == 32 || lefti == 33 || lefti == 34 || lefti == 42 || lefti == 43 || lefti == 44|| lefti == 52 || lefti == 53 || lefti == 54) {
-						ff = " Секунды";
+						secondsWord = " Секунды";
 					} else {
-						ff = " Секунд";	
+						secondsWord = " Секунд";	
 					}
 				}
 
-				timer.text = nn + lefti + ff;
+				timer.text = remainingWord + lefti + secondsWord;
 			}
 
 

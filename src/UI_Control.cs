@@ -171,13 +171,13 @@ public class UI_Control : MonoBehaviour, ISkippableVideoAdListener
     /// </summary>
     void Stats()
     {
-        int Report = 0;
+        int videoShown = 0;
         if (Appodeal.isLoaded(Appodeal.SKIPPABLE_VIDEO))
         {
-            Report = 1;
+            videoShown = 1;
             Appodeal.show(Appodeal.SKIPPABLE_VIDEO);
         }
-        if (Report == 0)
+        if (videoShown == 0)
         {
             if (Appodeal.isLoaded(Appodeal.INTERSTITIAL))
             {
